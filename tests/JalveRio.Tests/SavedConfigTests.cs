@@ -5,6 +5,7 @@ using System.Linq;
 using CloudStairsEndPointConfig.ApplicationServices;
 using JalveRio.Infrastructure.Wpf;
 using JalveRio.Resources;
+using Stubs.SqlServer;
 using Xunit;
 
 namespace JalveRio.Tests
@@ -73,6 +74,23 @@ namespace JalveRio.Tests
             }
             Assert.Equal(Strings.CorrectAndSaveXLConnection, viewModel.ScreenStatusText);
             Assert.True(viewModel.IsScreenWarningStatus);
+        }
+
+        [Fact]
+        public void RefreshOfAWorkingSavedConnectionNeedsNoSave()
+        {
+            var dllPath = Path.GetTempFileName();
+            using (var server = new SqlServerStandIn("ERP_Firma", "erp", "sql-secret"))
+            {
+                Panel.Filled(server.DataSource, "sql-secret", dllPath).SaveErpCommand.Execute(null);
+                var viewModel = new JalveRioConnectionViewModel();
+
+                viewModel.RefreshDataCommand.Execute(null);
+
+                Assert.Equal(Strings.DataCompleteUnnecessaryToSaveAgain, viewModel.ScreenStatusText);
+                Assert.False(viewModel.IsScreenWarningStatus);
+            }
+            File.Delete(dllPath);
         }
     }
 }
