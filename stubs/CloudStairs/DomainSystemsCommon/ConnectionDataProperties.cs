@@ -40,7 +40,7 @@ namespace CloudStairsDomainSystemsCommon.Domain
                 if (bag.TryGetValue(name, out value))
                 {
                     var property = Property(name);
-                    property.SetValue(viewModel, value == null ? null : Convert.ChangeType(value, property.PropertyType));
+                    property.SetValue(viewModel, Convert.ChangeType(value, property.PropertyType));
                 }
             }
         }
