@@ -23,7 +23,7 @@ namespace JalveRio.Infrastructure.Wpf
             this.DataContext = new JalveRioConnectionViewModel();
         }
 
-        private void borwseApiDll_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void browseApiDll_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             OpenFileDialog openFile = new OpenFileDialog();
             openFile.Filter = "Biblioteki DLL (*.dll)|*.dll|All files (*.*)|*.*";
