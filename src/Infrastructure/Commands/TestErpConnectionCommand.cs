@@ -50,7 +50,7 @@ namespace JalveRio.Infrastructure.Commands
             return ViewModel.ServiceAllRequiredDataEntered;
         }
 
-        private static string ExtractCompanyDatabaseName(string companyName, dynamic connectionString)
+        private static string ExtractCompanyDatabaseName(string companyName, string connectionString)
         {
             using (var cn = new OleDbConnection(connectionString))
             using (var cmd = cn.CreateCommand())
