@@ -24,7 +24,6 @@ namespace JalveRio.Infrastructure.Commands
 
         public override void Execute(object parameter)
         {
-            Exception ex = null;
             try
             {
                 RefreshErpConnections();
@@ -34,15 +33,7 @@ namespace JalveRio.Infrastructure.Commands
             {
                 // The message is shown on screen before the exception leaves the command.
                 ViewModel.ScreenStatusText = exc.Message;
-                if (ex == null)
-                {
-                    ex = exc;
-                }
-            }
-
-            if (ex != null)
-            {
-                throw ex;
+                throw;
             }
         }
 
